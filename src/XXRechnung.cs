@@ -173,14 +173,13 @@ namespace DorlaNo
             get 
             {
                 int preisSumme = 0;
-                // Throws a NullReferenceException when no position was ever added, because the
-                // list is only created by the first AddPosition call; an empty group cannot report
-                // a sum of 0.
+                // The list is only created by the first AddPosition call; a group without positions sums to 0.
+                if (positionen == null)
+                    return preisSumme;
                 foreach (Position position in positionen)
                 {
-                    // Sums in int without a checked context, so a total beyond int.MaxValue wraps
-                    // silently instead of failing.
-                    preisSumme += position.Gesamtpreis;
+                    // Sums in a checked context, so a total beyond int.MaxValue throws an OverflowException.
+                    preisSumme = checked(preisSumme + position.Gesamtpreis);
                 }
                 return preisSumme;
             }
@@ -200,6 +199,43 @@ namespace DorlaNo
             get { return mehrwertsteuerbetrag; }
         }
 
+    }
+
+    /// <summary>
+    /// Klasse, die eine Position einer MwSt-Gruppe beschreibt
+    /// </summary>
+    internal class Position
+    {
+        EVTAVIK_XML_Schema_Version schemaVersion;
+        string art;
+        string nummer;
+        string beschreibung;
+        int einzelpreis;
+        int menge;
+
+        public Position(EVTAVIK_XML_Schema_Version SchemaVersion, string Art, string Nummer, string Beschreibung, int Einzelpreis, int Menge)
+        {
+            schemaVersion = SchemaVersion;
+            art = Art;
+            nummer = Nummer;
+            beschreibung = Beschreibung;
+            einzelpreis = Einzelpreis;
+            menge = Menge;
+        }
+
+        /// <summary>
+        /// Gesamtpreis in Cent; ab Version_2012_03_09 ist die Menge in Hundertstel angegeben
+        /// und der Preis wird kaufmännisch auf ganze Cent gerundet
+        /// </summary>
+        public int Gesamtpreis
+        {
+            get
+            {
+                if (schemaVersion == EVTAVIK_XML_Schema_Version.Version_2011_06_27)
+                    return checked(einzelpreis * menge);
+                return (int)Math.Round((decimal)einzelpreis * menge / 100, MidpointRounding.AwayFromZero);
+            }
+        }
     }
 
 }
